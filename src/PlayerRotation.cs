@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerRotation : MonoBehaviour {
+
+	public int SelWeapon;
+}
