@@ -1,8 +1,7 @@
 using System;
 using UnityEngine;
 
-// Does the host's part: builds the scene as the inspector would, then runs one frame a line of
-// standard input and prints what the jobs change.
+// The host's part: builds the scene as the inspector would, then runs one frame a line of input.
 class Program
 {
 	static void Main ()
@@ -16,7 +15,6 @@ class Program
 		player.SPlayerRotation = player.gameObject.AddComponent<PlayerRotation> ();
 		player.GunTT = new GameObject ("GunTT");
 		player.GunMachine = new GameObject ("GunMachine");
-		player.RL = new GameObject ("RL");
 
 		new GameObject ("EnemyFirePos").transform.position = new Vector3 (10, 0, 10);
 		EnemyBulletRotate bullet = new GameObject ("EnemyBullet").AddComponent<EnemyBulletRotate> ();
@@ -28,9 +26,9 @@ class Program
 		while (!Engine.quitting && (line = Console.ReadLine ()) != null) {
 			string[] words = line.Split (' ');
 			if (words [0] == "key")
-				Engine.Frame (Enum.Parse<KeyCode> (words [1]));
+				Engine.Frame (key: Enum.Parse<KeyCode> (words [1]));
 			else if (words [0] == "click")
-				Engine.Frame (KeyCode.None, float.Parse (words [1]), float.Parse (words [2]));
+				Engine.Frame (float.Parse (words [1]), float.Parse (words [2]));
 			else
 				Engine.Frame ();
 			if (words [0] == "load")

@@ -1,5 +1,5 @@
-// Stand-in for the StartApp ad SDK: no network. It keeps whether an ad is loaded, how many were
-// shown (a show uses up the loaded ad) and which banner was added, so a run can read them.
+// Stand-in for the StartApp ad SDK, with no network: it keeps the loaded ad, the count of shown
+// ones (a show uses up the loaded ad) and the banner added.
 public static class StartAppWrapper
 {
 	public enum BannerType { AUTOMATIC }

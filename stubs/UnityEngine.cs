@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: only the types and members that src/ calls, plus Engine, which
-// plays the host's part (scene reset, the frame loop, input). What a device would show is printed.
+// Stand-in for the Unity engine: the types and members that src/ calls, and Engine, the host's part
+// (restart, frame loop, input). What a device would show is printed.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -80,35 +80,22 @@ namespace UnityEngine
 
 	public struct Vector3
 	{
-		public float x, y, z;
+		internal N.Vector3 v;
 
 		public Vector3 (float x, float y, float z)
 		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-		}
-
-		internal Vector3 (N.Vector3 v) : this (v.X, v.Y, v.Z)
-		{
-		}
-
-		internal N.Vector3 ToNumerics ()
-		{
-			return new N.Vector3 (x, y, z);
+			v = new N.Vector3 (x, y, z);
 		}
 
 		public static Vector3 operator - (Vector3 a, Vector3 b)
 		{
-			return new Vector3 (a.ToNumerics () - b.ToNumerics ());
+			return new Vector3 { v = a.v - b.v };
 		}
 
 		public static Vector3 RotateTowards (Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
 		{
-			N.Vector3 from = current.ToNumerics (), to = target.ToNumerics ();
-			float length = from.Length () + System.Math.Clamp (to.Length () - from.Length (), -maxMagnitudeDelta, maxMagnitudeDelta);
-			from = N.Vector3.Normalize (from);
-			to = N.Vector3.Normalize (to);
+			N.Vector3 from = N.Vector3.Normalize (current.v), to = N.Vector3.Normalize (target.v);
+			float length = current.v.Length () + System.Math.Clamp (target.v.Length () - current.v.Length (), -maxMagnitudeDelta, maxMagnitudeDelta);
 			float angle = System.MathF.Acos (System.Math.Clamp (N.Vector3.Dot (from, to), -1f, 1f));
 			if (angle > maxRadiansDelta) {
 				N.Vector3 axis = N.Vector3.Cross (from, to);
@@ -116,12 +103,12 @@ namespace UnityEngine
 					axis = N.Vector3.Cross (from, System.MathF.Abs (from.X) < 0.9f ? N.Vector3.UnitX : N.Vector3.UnitY);
 				to = N.Vector3.Transform (from, N.Quaternion.CreateFromAxisAngle (N.Vector3.Normalize (axis), maxRadiansDelta));
 			}
-			return new Vector3 (to * length);
+			return new Vector3 { v = to * length };
 		}
 
 		public override string ToString ()
 		{
-			return string.Format ("({0:F2}, {1:F2}, {2:F2})", x, y, z);
+			return string.Format ("({0:F2}, {1:F2}, {2:F2})", v.X, v.Y, v.Z);
 		}
 	}
 
@@ -132,7 +119,7 @@ namespace UnityEngine
 		// Turns +Z onto forward, keeping +Y up.
 		public static Quaternion LookRotation (Vector3 forward)
 		{
-			N.Vector3 f = N.Vector3.Normalize (forward.ToNumerics ());
+			N.Vector3 f = N.Vector3.Normalize (forward.v);
 			N.Vector3 r = N.Vector3.Normalize (N.Vector3.Cross (N.Vector3.UnitY, f));
 			N.Vector3 u = N.Vector3.Cross (f, r);
 			N.Matrix4x4 m = new N.Matrix4x4 (r.X, r.Y, r.Z, 0, u.X, u.Y, u.Z, 0, f.X, f.Y, f.Z, 0, 0, 0, 0, 1);
@@ -141,7 +128,7 @@ namespace UnityEngine
 
 		public static Vector3 operator * (Quaternion rotation, Vector3 point)
 		{
-			return new Vector3 (N.Vector3.Transform (point.ToNumerics (), rotation.q));
+			return new Vector3 { v = N.Vector3.Transform (point.v, rotation.q) };
 		}
 	}
 
@@ -150,11 +137,16 @@ namespace UnityEngine
 		public static float deltaTime;
 	}
 
-	// Keeps settings in memory; Save writes them to a file beside the program, read back at the next start.
+	// Save writes the settings to a file beside the program; a start reads it.
 	public static class PlayerPrefs
 	{
 		static string file = Path.Combine (System.AppContext.BaseDirectory, "PlayerPrefs.txt");
 		static Dictionary<string, string> prefs;
+
+		static PlayerPrefs ()
+		{
+			Load ();
+		}
 
 		internal static void Load ()
 		{
@@ -167,14 +159,11 @@ namespace UnityEngine
 		public static string GetString (string key)
 		{
 			string value;
-			if (prefs == null)
-				Load ();
 			return prefs.TryGetValue (key, out value) ? value : "";
 		}
 
 		public static void SetString (string key, string value)
 		{
-			GetString (key);
 			prefs [key] = value;
 		}
 
@@ -203,7 +192,7 @@ namespace UnityEngine
 	{
 	}
 
-	// Loads from the Resources folder beside the program; null where the file is missing.
+	// A texture where Resources/path.png is beside the program, else null.
 	public static class Resources
 	{
 		public static Object Load (string path, System.Type systemTypeInstance)
@@ -236,12 +225,11 @@ namespace UnityEngine
 		}
 	}
 
-	// No renderer: drawing does nothing, and a button answers this frame's click.
+	// No renderer: drawing does nothing.
 	public static class GUI
 	{
 		public static GUISkin skin;
-		internal static bool clicked;
-		internal static float clickX, clickY;
+		internal static float clickX = -1, clickY;
 
 		public static void DrawTexture (Rect position, Texture image)
 		{
@@ -250,9 +238,9 @@ namespace UnityEngine
 		// The first button drawn under the click takes it.
 		public static bool Button (Rect position, Texture image, GUIStyle style)
 		{
-			if (!clicked || clickX < position.x || clickY < position.y || clickX >= position.x + position.width || clickY >= position.y + position.height)
+			if (clickX < 0 || clickX < position.x || clickY < position.y || clickX >= position.x + position.width || clickY >= position.y + position.height)
 				return false;
-			clicked = false;
+			clickX = -1;
 			return true;
 		}
 	}
@@ -274,7 +262,7 @@ namespace UnityEngine
 
 		public static bool GetKeyDown (KeyCode key)
 		{
-			return key != KeyCode.None && key == Input.key;
+			return key == Input.key;
 		}
 	}
 
@@ -325,14 +313,12 @@ namespace UnityEngine
 		}
 	}
 
-	// The host's part: a fresh start of the program, and one frame of the loop.
 	public static class Engine
 	{
-		public static float frameTime = 1f / 60f;
 		public static bool quitting;
 		public static List<IEnumerator> coroutines = new List<IEnumerator> ();
 
-		// Empties the scene and reads the saved settings back, as a restart does.
+		// A restart: an empty scene and the saved settings.
 		public static void Boot ()
 		{
 			GameObject.all.Clear ();
@@ -341,20 +327,17 @@ namespace UnityEngine
 			PlayerPrefs.Load ();
 		}
 
-		// A click is in screen coordinates from the top left; a negative one is no click.
-		public static void Frame (KeyCode key = KeyCode.None, float clickX = -1, float clickY = -1)
+		// A click is from the top left of the screen; a negative one is none.
+		public static void Frame (float clickX = -1, float clickY = -1, KeyCode key = KeyCode.None)
 		{
-			Time.deltaTime = frameTime;
+			Time.deltaTime = 1f / 60f;
 			Input.key = key;
-			GUI.clicked = clickX >= 0 && clickY >= 0;
 			GUI.clickX = clickX;
 			GUI.clickY = clickY;
 			Call ("Start");
 			Call ("Update");
 			coroutines.RemoveAll (r => !(r.Current is WaitForSeconds w && (w.seconds -= Time.deltaTime) > 0) && !r.MoveNext ());
 			Call ("OnGUI");
-			Input.key = KeyCode.None;
-			GUI.clicked = false;
 		}
 
 		static void Call (string method)

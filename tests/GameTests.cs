@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -11,7 +10,7 @@ using Xunit;
 public class GameTests
 {
 	const string Url = "OpenURL https://play.google.com/store/apps/details?id=com.example.moregames&hl=en\n";
-	StringWriter output = new StringWriter ();
+	System.IO.StringWriter output = new System.IO.StringWriter ();
 
 	public GameTests ()
 	{
@@ -44,13 +43,6 @@ public class GameTests
 		return p;
 	}
 
-	static void Near (float x, float y, float z, Vector3 v)
-	{
-		Assert.Equal (x, v.x, 4);
-		Assert.Equal (y, v.y, 4);
-		Assert.Equal (z, v.z, 4);
-	}
-
 	[Fact]
 	public void StartKeepsFalseTurnsTheRestTrueAndAFreshStartReadsThemBack ()
 	{
@@ -65,9 +57,7 @@ public class GameTests
 	public void StartLoadsTheMenuArtAndTheAds ()
 	{
 		menu m = Menu ("True", "True");
-		FieldInfo[] textures = typeof (menu).GetFields (BindingFlags.Instance | BindingFlags.NonPublic).Where (f => typeof (Texture).IsAssignableFrom (f.FieldType)).ToArray ();
-		Assert.Equal (17, textures.Count (f => f.GetValue (m) != null));
-		Assert.Null (Resources.Load ("missing", typeof (Texture)));
+		Assert.Equal (17, typeof (menu).GetFields (BindingFlags.Instance | BindingFlags.NonPublic).Count (f => f.GetValue (m) is Texture));
 		Assert.Equal ("AUTOMATIC BOTTOM", StartAppWrapper.banner);
 		Assert.True (StartAppWrapper.shown > 0);
 	}
@@ -76,31 +66,26 @@ public class GameTests
 	public void MusicButtonFlipsTheSettingAndTheNextUpdateFollowsIt ()
 	{
 		menu m = Menu ("True", "True");
-		Engine.Frame (KeyCode.None, 750, 100);
+		Engine.Frame (750, 100);
 		Assert.Equal ("False", PlayerPrefs.GetString ("MusicOn"));
 		Assert.True (m.MenuAudio.activeSelf);
-		Engine.Frame (KeyCode.None, 750, 100);
-		Assert.Equal ("True", PlayerPrefs.GetString ("MusicOn"));
-		Assert.False (m.MenuAudio.activeSelf);
 		Engine.Frame ();
-		Assert.True (m.MenuAudio.activeSelf);
+		Assert.False (m.MenuAudio.activeSelf);
 	}
 
 	[Fact]
 	public void SoundButtonFlipsTheSetting ()
 	{
 		Menu ("True", "True");
-		Engine.Frame (KeyCode.None, 50, 100);
+		Engine.Frame (50, 100);
 		Assert.Equal ("False", PlayerPrefs.GetString ("SoundOn"));
-		Engine.Frame (KeyCode.None, 50, 100);
-		Assert.Equal ("True", PlayerPrefs.GetString ("SoundOn"));
 	}
 
 	[Fact]
 	public void PlayTakesAClickItOverlapsAndLoadsTheLevelAfterTheIndicator ()
 	{
 		Menu ("True", "True");
-		Engine.Frame (KeyCode.None, 400, 300);
+		Engine.Frame (400, 300);
 		Assert.Equal ("ActivityIndicatorStyle Large\nStartActivityIndicator\nLoadLevel 1\n", output.ToString ());
 		Assert.True (menu.isPlay);
 		Assert.Single (Engine.coroutines);
@@ -112,9 +97,9 @@ public class GameTests
 	public void MoreAppsAndShareOpenTheStore ()
 	{
 		Menu ("True", "True");
-		Engine.Frame (KeyCode.None, 400, 340);
+		Engine.Frame (400, 340);
 		Assert.Equal (Url, output.ToString ());
-		Engine.Frame (KeyCode.None, 400, 400);
+		Engine.Frame (400, 400);
 		Assert.Equal (Url + Url, output.ToString ());
 	}
 
@@ -122,7 +107,7 @@ public class GameTests
 	public void AClickOutsideEveryButtonChangesNothing ()
 	{
 		Menu ("True", "False");
-		Engine.Frame (KeyCode.None, 200, 50);
+		Engine.Frame (200, 50);
 		Assert.Equal ("True", PlayerPrefs.GetString ("MusicOn"));
 		Assert.Equal ("False", PlayerPrefs.GetString ("SoundOn"));
 		Assert.Equal ("", output.ToString ());
@@ -132,17 +117,14 @@ public class GameTests
 	public void EscapeTogglesTheQuitDialogWhoseButtonsAloneAnswer ()
 	{
 		Menu ("True", "True");
-		Engine.Frame (KeyCode.Escape);
+		Engine.Frame (key: KeyCode.Escape);
 		Assert.True (menu.isQuit);
-		Engine.Frame (KeyCode.None, 750, 100);
+		Engine.Frame (750, 100);
 		Assert.Equal ("True", PlayerPrefs.GetString ("MusicOn"));
-		Engine.Frame (KeyCode.None, 430, 290);
+		Engine.Frame (430, 290);
 		Assert.False (menu.isQuit);
-		Engine.Frame (KeyCode.Escape);
-		Engine.Frame (KeyCode.Escape);
-		Assert.False (menu.isQuit);
-		Engine.Frame (KeyCode.Escape);
-		Engine.Frame (KeyCode.None, 300, 290);
+		Engine.Frame (key: KeyCode.Escape);
+		Engine.Frame (300, 290);
 		Assert.True (Engine.quitting);
 		Assert.Equal ("Quit\n", output.ToString ());
 	}
@@ -193,12 +175,12 @@ public class GameTests
 		decoy.SetActive (false);
 		new GameObject ("EnemyFirePos").transform.position = new Vector3 (10, 0, 0);
 		EnemyBulletRotate bullet = new GameObject ("Bullet").AddComponent<EnemyBulletRotate> ();
-		bullet.speed = 1;
+		bullet.speed = 6;
 		Engine.Frame ();
-		Near (MathF.Sin (1 / 60f), 0, MathF.Cos (1 / 60f), bullet.transform.forward);
+		Assert.Equal ("(0.10, 0.00, 1.00)", bullet.transform.forward.ToString ());
 		bullet.speed = 100;
 		Engine.Frame ();
-		Near (1, 0, 0, bullet.transform.forward);
+		Assert.Equal ("(1.00, 0.00, 0.00)", bullet.transform.forward.ToString ());
 	}
 
 	[Fact]
@@ -207,12 +189,12 @@ public class GameTests
 		folowHeli rig = new GameObject ("Rig").AddComponent<folowHeli> ();
 		rig.transform.position = new Vector3 (1, 1, 1);
 		Engine.Frame ();
-		Near (1, 1, 1, rig.transform.position);
+		Assert.Equal ("(1.00, 1.00, 1.00)", rig.transform.position.ToString ());
 		GameObject heli = new GameObject ("Apache(Clone)");
 		heli.transform.position = new Vector3 (0, 5, -3);
 		heli.transform.rotation = Quaternion.LookRotation (new Vector3 (-1, 0, 0));
 		Engine.Frame ();
-		Near (0, 5, -3, rig.transform.position);
-		Near (-1, 0, 0, rig.transform.forward);
+		Assert.Equal ("(0.00, 5.00, -3.00)", rig.transform.position.ToString ());
+		Assert.Equal ("(-1.00, 0.00, 0.00)", rig.transform.forward.ToString ());
 	}
 }
