@@ -152,8 +152,10 @@ namespace UnityEngine
 		{
 			prefs = new Dictionary<string, string> ();
 			if (File.Exists (file))
-				foreach (string line in File.ReadAllLines (file))
-					prefs [line.Split ('\t') [0]] = line.Split ('\t') [1];
+				foreach (string line in File.ReadAllLines (file)) {
+					string[] pair = line.Split ('\t');
+					prefs [pair [0]] = pair [1];
+				}
 		}
 
 		public static string GetString (string key)
