@@ -46,8 +46,6 @@ public class PlayerProperties : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt ("SelectedGun") == 1) {
 
-			ShowStartApp ();
-
 			SPlayerRotation.SelWeapon = 1;
 			GunTT.SetActive (true);
 			GunMachine.SetActive (false);
@@ -61,16 +59,16 @@ public class PlayerProperties : MonoBehaviour {
 		
 		} else {
 
-			SPlayerRotation.SelWeapon = 2;
+			SPlayerRotation.SelWeapon = 1;
+			GunTT.SetActive (true);
+			GunMachine.SetActive (false);
 
 			// Stores 1 so the next load takes the first branch.
 			PlayerPrefs.SetInt ("SelectedGun", 1);
 			PlayerPrefs.Save ();
 
-			ShowStartApp ();
-
 		}
-		// Runs after every branch, so choices 1 and the default both call ShowStartApp twice.
+		// Runs after every branch: one ad a load.
 		ShowStartApp ();
 
 

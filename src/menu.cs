@@ -50,13 +50,17 @@ public class menu : MonoBehaviour
 	
 	Rect rectTryMe=new Rect(0,Screen.height-(Screen.height*0.256f),Screen.height*0.256f,Screen.height*0.256f);
 	bool istexTryMe=true;
+	bool adShown;
 	
 			public void StartApptInitialize() {
-				StartAppWrapper.loadAd();
+				if(!adShown) StartAppWrapper.loadAd();
  
 		}
 		
+		// One ad a menu visit: its many callers run every frame.
 		public void ShowStartApp() {
+				if(adShown) return;
+				adShown=true;
 				StartAppWrapper.showAd();
 				StartAppWrapper.loadAd();
 		}

@@ -59,7 +59,8 @@ public class GameTests
 		menu m = Menu ("True", "True");
 		Assert.Equal (17, typeof (menu).GetFields (BindingFlags.Instance | BindingFlags.NonPublic).Count (f => f.GetValue (m) is Texture));
 		Assert.Equal ("AUTOMATIC BOTTOM", StartAppWrapper.banner);
-		Assert.True (StartAppWrapper.shown > 0);
+		Engine.Frame ();
+		Assert.Equal (1, StartAppWrapper.shown);
 	}
 
 	[Fact]
@@ -151,12 +152,12 @@ public class GameTests
 		p.loadPlayerProperties ();
 		Assert.Equal (1, p.SPlayerRotation.SelWeapon);
 		Assert.True (p.GunTT.activeSelf && !p.GunMachine.activeSelf);
-		Assert.Equal (3, StartAppWrapper.shown);
+		Assert.Equal (2, StartAppWrapper.shown);
 
 		PlayerPrefs.SetInt ("SelectedGun", 0);
 		p.loadPlayerProperties ();
-		Assert.Equal (2, p.SPlayerRotation.SelWeapon);
-		Assert.Equal (5, StartAppWrapper.shown);
+		Assert.Equal (1, p.SPlayerRotation.SelWeapon);
+		Assert.Equal (3, StartAppWrapper.shown);
 		Engine.Boot ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("SelectedGun"));
 	}
