@@ -14,10 +14,10 @@ public class EnemyBulletRotate : MonoBehaviour
 	void Update ()
 	{
 		Vector3 relativePos = target.transform.position - transform.position;
-		float speed2 = speed * Time.deltaTime;
+		float step = speed * Time.deltaTime;
 		
 		// Turns at most speed radians per second toward the fire point, whatever the frame rate.
-		Vector3 newDir = Vector3.RotateTowards (transform.forward, relativePos, speed2, 0.0f);
+		Vector3 newDir = Vector3.RotateTowards (transform.forward, relativePos, step, 0.0f);
 		transform.rotation = Quaternion.LookRotation (newDir);
 	}
 }
